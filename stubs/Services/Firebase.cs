@@ -1,0 +1,25 @@
+// Stand-in for the Firebase SDK (analytics and messaging): no Firebase service is here, so an
+// analytics event is printed instead of being sent. notification.cs only names the namespaces.
+using System;
+
+namespace Firebase.Analytics
+{
+    public static class FirebaseAnalytics
+    {
+        public static void LogEvent(string name) => Console.WriteLine("Firebase event: " + name);
+    }
+}
+
+namespace Firebase
+{
+    internal static class FirebaseApp
+    {
+    }
+}
+
+namespace Firebase.Messaging
+{
+    internal static class FirebaseMessaging
+    {
+    }
+}
