@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Networking.UnityWebRequest: performs the real HTTP request on a background
 // task; the coroutine that yields SendWebRequest() waits for it and then reads result, error and
-// downloadHandler.text as Unity fills them.
+// downloadHandler.text as Unity fills them. The host's frames take no real time, so each frame that
+// asks whether the request is done gives it up to a second.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -40,7 +41,7 @@ namespace UnityEngine.Networking
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             Task task = Task.Run(Send);
-            return new UnityWebRequestAsyncOperation { done = () => task.IsCompleted };
+            return new UnityWebRequestAsyncOperation { done = () => task.Wait(1000) };
         }
 
         async Task Send()
@@ -55,7 +56,7 @@ namespace UnityEngine.Networking
                 result = code >= 400 ? Result.ProtocolError : Result.Success;
                 if (code >= 400) error = "HTTP/1.1 " + code + " " + response.ReasonPhrase;
             }
-            catch (HttpRequestException)
+            catch (Exception)
             {
                 result = Result.ConnectionError;
                 error = "Cannot connect to destination host";
