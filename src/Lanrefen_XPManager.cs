@@ -62,8 +62,8 @@ public class Lanrefen_XPManager : MonoBehaviour
     }
     public void Set_XP(int XP)
     {
-        // XP is an index into the per-item amount table, not an XP value.
-        XP_Slider.Set_Slider(XP_Collectable_amount[XP]);
+        // XP is the amount the picked-up item gives.
+        XP_Slider.Set_Slider(XP);
     }
     private void Change_MaxSlider()
     {

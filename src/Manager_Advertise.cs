@@ -17,7 +17,7 @@ public class Manager_Advertise : MonoBehaviour
     {
         if (F_Ad_Countinue && !F_AdCoutStart)
         { 
-            
+            Tapsel.Request_Video();
             F_AdCoutStart = true;
         }
         // The pending ad flag is cleared on leaving play or on any of the listed menu states.

@@ -237,13 +237,13 @@ public class Menu_Manager : MonoBehaviour
                     {
                         EconomyLoop.LVlCoin += 1000;
                         TextWin_PlusCoin.text = (EconomyLoop.LVlCoin).ToString();
-                        EconomyLoop.SetCoin(1000);
+                        EconomyLoop.SetCoin(EconomyLoop.Coin + 1000);
                     }
                     else
                     {
                         EconomyLoop.LVlCoin += 200;
                         TextWin_PlusCoin.text = (EconomyLoop.LVlCoin).ToString();
-                        EconomyLoop.SetCoin(200);
+                        EconomyLoop.SetCoin(EconomyLoop.Coin + 200);
                     }
                     TextWin_Coin.text = EconomyLoop.Coin.ToString();
                     Lanrefen_CM.Change_GameState(0);
