@@ -53,8 +53,9 @@ namespace UnityHost
             for (int i = 0; i < count; i++) Scene.Frame();
         }
 
-        public static GameObject Find(string name) =>
-            Scene.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+        public static GameObject Find(string name) => Objects().FirstOrDefault(o => o.name == name);
+
+        public static System.Collections.Generic.IEnumerable<GameObject> Objects() => Scene.objects.Where(o => o.activeInHierarchy);
 
         public static void Press(GameObject target, float x, float y)
         {
