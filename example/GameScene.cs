@@ -518,7 +518,7 @@ public static class GameScene
 
     static Animation Clip(Animation animation, string name, float length)
     {
-        Host.Clip(animation, name, length, true);
+        Host.Clip(animation, name, length);
         return animation;
     }
 }

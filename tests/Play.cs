@@ -50,12 +50,7 @@ public sealed class Play : IDisposable
 
     public GameObject Find(string name) => Host.Find(name);
     public bool Shown(string name) => Host.Find(name) != null;
-    //--- A tap, and one more frame for what it opened to start.
-    public void Tap(string name)
-    {
-        Host.Tap(Host.Find(name) ?? throw new ArgumentException("not shown: " + name));
-        Host.Frames(1);
-    }
+    public void Tap(string name) => Host.Tap(Host.Find(name) ?? throw new ArgumentException("not shown: " + name));
     public void Frames(int n) => Host.Frames(n);
 
     public string Text(string name)

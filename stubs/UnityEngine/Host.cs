@@ -40,10 +40,11 @@ namespace UnityHost
 
         public static void Register(string path, GameObject prefab) => Resources.registered[path] = prefab;
 
-        public static void Clip(Animation animation, string name, float length, bool isDefault = false)
+        //--- A clip of the given length, which Play() plays.
+        public static void Clip(Animation animation, string name, float length)
         {
             animation[name].length = length;
-            if (isDefault) animation.defaultClip = name;
+            animation.defaultClip = name;
         }
 
         public static Sprite Sprite(string name) => new Sprite(name);
@@ -78,11 +79,13 @@ namespace UnityHost
             Send(target, "OnMouseUpAsButton");
         }
 
+        //--- A press, a release, and one more frame for what the tap opened to start.
         public static void Tap(GameObject target)
         {
             Vector3 p = target.transform.position;
             Press(target, p.x, p.y);
             Release();
+            Frames(1);
         }
 
         public static void Hover(GameObject target)
