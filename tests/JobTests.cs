@@ -130,10 +130,7 @@ public class JobTests
         game.Frames(200);
         Assert.DoesNotContain(Host.Objects(), o => o.transform.position.y > Lanrefen_CM.Pos_Bull_Distroy + 0.2f);
     }
-}
 
-public class JobTests2
-{
     [Fact]
     public void Job06_EnemiesFireDiveAndChase()
     {
