@@ -12,14 +12,15 @@ namespace Firebase.Analytics
 
 namespace Firebase
 {
-    internal static class FirebaseApp
+    //--- notification.cs only names this namespace and Firebase.Messaging.
+    internal static class NamedOnly
     {
     }
 }
 
 namespace Firebase.Messaging
 {
-    internal static class FirebaseMessaging
+    internal static class NamedOnly
     {
     }
 }
