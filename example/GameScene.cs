@@ -328,12 +328,15 @@ public static class GameScene
         manager.Pref_Wave = waves;
         manager.Instans_Pos = level.transform;
         manager.num_Enemy = enemies;
+        manager.Time_delay = attackDelays;
         manager.num_Fire = new int[waves.Length];
         manager.num_Move = new int[waves.Length];
-        for (int i = 0; i < waves.Length; i++) manager.num_Fire[i] = manager.num_Move[i] = 1;
-        manager.Time_delay = attackDelays;
         manager.Precent_LVLUP = new int[waves.Length];
-        for (int i = 0; i < waves.Length; i++) manager.Precent_LVLUP[i] = 50;
+        for (int i = 0; i < waves.Length; i++)
+        {
+            manager.num_Fire[i] = manager.num_Move[i] = 1;
+            manager.Precent_LVLUP[i] = 50;
+        }
         Host.Register("LVL/LVL" + num, Host.Prefab(level));
         return level;
     }
