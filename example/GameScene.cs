@@ -135,8 +135,10 @@ public static class GameScene
         enemies.Enemy3_Health = new[] { 45, 60, 75, 90, 105 };
         foreach (var name in new[] { "Enemy4_Health", "Enemy5_Health", "Enemy6_Health", "Enemy10_Health", "Enemy16_Health" })
             typeof(Lanrefen_EnemyManager).GetField(name).SetValue(enemies, new[] { 30, 40, 50, 60, 70, 80, 90, 100, 110, 120, 130, 140, 150, 160 });
-        enemies.FirstDamage_Enemy1 = enemies.FirstDamage_Enemy2 = enemies.FirstDamage_Enemy10 = 1;
-        enemies.IncDamage_Enemy1 = enemies.IncDamage_Enemy2 = enemies.IncDamage_Enemy10 = 1;
+        enemies.FirstDamage_Enemy1 = enemies.FirstDamage_Enemy2 = enemies.FirstDamage_Enemy3 = enemies.FirstDamage_Enemy4 = 1;
+        enemies.FirstDamage_Enemy5 = enemies.FirstDamage_Enemy6 = enemies.FirstDamage_Enemy10 = 1;
+        enemies.IncDamage_Enemy1 = enemies.IncDamage_Enemy2 = enemies.IncDamage_Enemy3 = enemies.IncDamage_Enemy4 = 1;
+        enemies.IncDamage_Enemy5 = enemies.IncDamage_Enemy6 = enemies.IncDamage_Enemy10 = 1;
         int[] shotMoves = { 1, 2, 3, 1, 2, 5 };
         enemies.Pref_Fire = new GameObject[6];
         for (int i = 0; i < 6; i++) enemies.Pref_Fire[i] = EnemyShot(i, shotMoves[i]);
@@ -236,6 +238,7 @@ public static class GameScene
         menu.Render_PUP = Look(Obj("BuyIcon", sure, 0, 1), "pup");
         menu.SP_PUP = new[] { Host.Sprite("pup0"), Host.Sprite("pup1"), Host.Sprite("pup2"), Host.Sprite("pup3") };
         Button<Menu_ButtBuy_PUP>("BuyButton", sure, 0, -1);
+        Button<Menu_Butt_Retry>("BuyBack", sure, 0, -2.5f);
 
         var win = menu.Menu_NextLVL = Panel("Menu_NextLVL");
         menu.TextWin_LVL = Ui("WinLevel", win, 0, 2);

@@ -209,6 +209,7 @@ public class Lanrefen_EnemyProperties : MonoBehaviour
             counttime++;
             if(counttime >= Time_FireCode34){
                 TempBull = Instantiate(Fire_Bull, transform.position, Quaternion.identity);
+                TempBull.GetComponent<Lanrefen_EnemyBull>().SetDamage(Bull_Damage);
                 TempBull.name = Enemy_LVL.ToString();
                 counttime = 0;
             }
@@ -220,6 +221,7 @@ public class Lanrefen_EnemyProperties : MonoBehaviour
                // apart.
                if(counttime == time || counttime >= (time + 20)){
                    TempBull = Instantiate(Fire_Bull, transform.position, Quaternion.identity);
+                   TempBull.GetComponent<Lanrefen_EnemyBull>().SetDamage(Bull_Damage);
                    TempBull.name = Enemy_LVL.ToString();
                    if(counttime >= (time + 20))
                    {
@@ -241,6 +243,7 @@ public class Lanrefen_EnemyProperties : MonoBehaviour
             counttime++;
             if(counttime >= Time_FireCode34){
                 TempBull = Instantiate(Fire_Bull, transform.position, Quaternion.identity);
+                TempBull.GetComponent<Lanrefen_EnemyBull>().SetDamage(Bull_Damage);
                 TempBull.name = Enemy_LVL.ToString(); 
                 counttime = 0;
             }
@@ -249,6 +252,7 @@ public class Lanrefen_EnemyProperties : MonoBehaviour
             if(counttime >= Time_FireCode34){
                 Anim_Enemy.CrossFade(AnimaName[1]); 
                 TempBull = Instantiate(Fire_Bull, transform.position, Quaternion.identity);
+                TempBull.GetComponent<Lanrefen_EnemyBull>().SetDamage(Bull_Damage);
                 TempBull.name = Enemy_LVL.ToString(); 
                 counttime = 0;  
                 TempBull.name = Enemy_LVL.ToString();

@@ -11,7 +11,7 @@ public class Lanrefen_PUArmor : MonoBehaviour
     bool F_Puse;
     void Start()
     {
-        LVL = Lanrefen_PowerUPManager.LVL_PowerUP[5];
+        LVL = -1;
         F_Puse = false;
     }
 

@@ -8,7 +8,7 @@ public class Lanrefen_PUMaxHP : MonoBehaviour {
 	private bool F_Puse;
 	// Use this for initialization
 	void Start () {
-		LVL=Lanrefen_PowerUPManager.LVL_PowerUP[4];
+		LVL=-1;
 		F_Puse=false;
 	}
 	

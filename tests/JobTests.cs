@@ -77,6 +77,8 @@ public class JobTests
         Assert.Equal(200, EconomyLoop.Coin);
         Assert.Equal(0, Lanrefen_BullManager.Count_PUP[2]);
         Assert.True(game.Shown("BuyButton"));
+        game.Tap("BuyBack");
+        Assert.True(game.Shown("StartPlay"));
     }
 
     [Fact]
@@ -135,7 +137,12 @@ public class JobTests
     public void Job06_EnemiesFireDiveAndChase()
     {
         using var game = new Play(Play.Save(2, 0));
-        game.StartLevel(2);
+        game.StartLevel(1);
+        Assert.True(game.PlayUntil(() => Shots(3) > 0));
+        Assert.True(game.PlayUntil(() => game.HP == "20 / 18"));
+        Assert.True(game.PlayUntil(() => game.Shown("NextLevel")));
+        game.Tap("NextLevel");
+        game.Tap("StartPlay");
         game.Drag(1.8f);
         Assert.True(game.PlayUntil(() => Shots(5) > 0));
         Assert.True(game.PlayUntil(() => Shots(1) == 2));
@@ -198,7 +205,7 @@ public class JobTests
     [Fact]
     public void Job08_FullXPBarOffersPowerUps()
     {
-        using var game = new Play();
+        using var game = new Play(seed: 2);
         game.StartLevel(1);
         game.Frames(5);
         string[] filled = { "10 / 1", "10 / 4", "10 / 9" };
@@ -219,11 +226,11 @@ public class JobTests
         GameObject star = game.Find("Card0").GetComponent<Menu_ButtPUOffer>().Stars[0].gameObject;
         Assert.True(game.Until(() => star.activeSelf, 30));
         Assert.True(game.Until(() => !star.activeSelf, 30));
-        int offered = Lanrefen_PowerUPManager.PU_Offer[0];
-        game.Tap("Card0");
+        game.Tap("Card" + System.Array.IndexOf(Lanrefen_PowerUPManager.PU_Offer, 4));
         Assert.Equal(1, Time.timeScale);
-        Assert.Equal(0, Lanrefen_PowerUPManager.LVL_PowerUP[offered]);
-        Assert.True(Lanrefen_PowerUPManager.S_PowerUP_GameObj[offered].activeSelf);
+        Assert.Equal(0, Lanrefen_PowerUPManager.LVL_PowerUP[4]);
+        game.Frames(2);
+        Assert.Equal("30 / 30", game.HP);
     }
 
     [Fact]

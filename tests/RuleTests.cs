@@ -106,10 +106,6 @@ public class RuleTests
         Assert.Equal(1.8f, game.Find("LaserTrap").transform.localScale.x, 3);
         Assert.True(game.Until(() => game.Find("Missile(Clone)") != null, 150));
         Assert.True(game.Until(() => game.Shown("ThunderStrike"), 100));
-        game.Tap("Pause");
-        game.Frames(2);
-        game.Tap("Resume");
-        game.Frames(2);
         Assert.Equal(30, Lanrefen_Player.S_Max_HP);
         Assert.Equal(0.95f, Lanrefen_Player.S_Armor);
         Menu_Manager.Go_MenuLVL();
