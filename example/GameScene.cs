@@ -31,6 +31,7 @@ public static class GameScene
         foreach (var name in new[] { "S_Bomb", "S_ExplosionMissiles", "S_Missiles", "S_BrustChest", "S_DistructionBlade", "S_Tunder",
             "S_GivenHeal", "S_Menu", "S_Gameplay", "S_Shoot1", "S_Shoot2", "S_Shoot3", "S_Bang", "S_Button" })
             typeof(Manager_Sound).GetField(name).SetValue(sound, Add<AudioSource>(Obj(name, sound.gameObject)));
+        sound.S_Menu.loop = sound.S_Gameplay.loop = true;
 
         //---Ship, under the object the level manager switches on and off
         var playerRoot = Obj("Player");

@@ -5,7 +5,9 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-//--- One test a job of ../shared/jobs.md, driven as a player drives the game.
+//--- One test a job of the game: start, level list, start menu, play, ship, enemies, drops, XP offer,
+//--- pause, continue, after a level, shop, free coins, sound, save, leaderboard, editor play-test and
+//--- ad click, driven as a player drives the game.
 public class JobTests
 {
     [Fact]
@@ -118,7 +120,7 @@ public class JobTests
         Assert.Equal(2f, ship.position.x, 1);
         Assert.Equal(1f, ship.position.y, 1);
         Host.Release();
-        Assert.True(game.Playing("S_Shoot1"));
+        Assert.Contains("S_Shoot1", game.Sounds);
         GameObject shot = game.Find("Shot1(Clone)");
         float y = shot.transform.position.y;
         game.Frames(5);
@@ -171,7 +173,7 @@ public class JobTests
         game.StartLevel(1);
         Assert.True(game.PlayUntil(() => game.Find("EnemyExplosion(Clone)") != null));
         Assert.NotNull(game.Find("Orb1(Clone)"));
-        Assert.True(game.Playing("S_Bang"));
+        Assert.Contains("S_Bang", game.Sounds);
         Assert.True(game.PlayUntil(() => Lanrefen_WaveManager.Counetr_Turn == 1));
         Assert.InRange(Lanrefen_WaveManager.Count_LVLUP, 0, Lanrefen_PowerUPManager.S_NumOFDroped);
         game.Drag(1.8f);
@@ -275,6 +277,8 @@ public class JobTests
         game.Drag(1.8f);
         game.Frames(60);
         Hit(game);
+        Assert.True(game.Shown("ShipExplosion"));
+        Assert.False(game.Shown("ContinueAd"));
         Assert.True(game.Until(() => game.Shown("ContinueAd")));
         game.Tap("ContinueAd");
         Assert.Equal(400, EconomyLoop.Coin);
@@ -350,8 +354,10 @@ public class JobTests
             game.Tap("SoundButton");
             Assert.False(game.Playing("S_Menu"));
             Assert.Equal("sound_off", game.Sprite("SoundButton"));
+            Assert.Contains("S_Button", game.Sounds);
             game.Tap("PlayButton");
             Assert.Equal(14, Manager_Sound.Code);
+            Assert.Equal("sounds: ", game.Sounds);
             save = File.ReadAllText(game.SavePath);
             Assert.Contains("\"F_Sounds\":false", save);
         }

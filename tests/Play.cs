@@ -64,6 +64,9 @@ public sealed class Play : IDisposable
 
     public bool Playing(string sound) => Host.Find(sound).GetComponent<AudioSource>().isPlaying;
 
+    //--- The screen's sounds line: the music that plays and the sounds started since the last look.
+    public string Sounds => Host.Screen().Split('\n')[^2];
+
     //--- Runs frames until the condition holds, at most the given number.
     public bool Until(Func<bool> condition, int frames = 3000)
     {

@@ -29,18 +29,17 @@ public static class LeaderboardServer
         listener.Start();
         Task.Run(async () =>
         {
+            //--- A request that fails is logged, and the next one is answered; stopping the listener ends the loop.
             while (listener.IsListening)
             {
-                HttpListenerContext context;
                 try
                 {
-                    context = await listener.GetContextAsync();
+                    Answer(await listener.GetContextAsync(), entries);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    return;
+                    if (listener.IsListening) Console.Error.WriteLine("request failed: " + e.Message);
                 }
-                Answer(context, entries);
             }
         });
         return listener;

@@ -127,10 +127,20 @@ namespace UnityEngine
         }
     }
 
+    //--- Its clip is a blank placeholder: a sound is over as it starts; music (loop) plays until stopped.
     public class AudioSource : Behaviour
     {
+        internal bool started;
+
+        public bool loop { get; set; }
         public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+
+        public void Play()
+        {
+            isPlaying = loop;
+            started = true;
+        }
+
         public void Stop() => isPlaying = false;
     }
 

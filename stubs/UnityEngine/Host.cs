@@ -113,12 +113,15 @@ namespace UnityHost
             Frames(1);
         }
 
-        //--- The active objects that show something, with their positions, sprites and texts, and the sounds that play.
+        //--- The active objects that show something, with their positions, sprites and texts, and the sounds heard:
+        //--- the music that plays and the sounds started since the last look.
         public static string Screen()
         {
             var sb = new StringBuilder();
             foreach (var root in Scene.objects.Where(o => o.transform.parent == null).ToList()) Print(sb, root, 0);
-            var sounds = Scene.components.OfType<AudioSource>().Where(a => a.isPlaying).Select(a => a.name).Distinct();
+            var sources = Scene.components.OfType<AudioSource>().ToList();
+            var sounds = sources.Where(a => a.isPlaying || a.started).Select(a => a.name).Distinct().ToList();
+            sources.ForEach(a => a.started = false);
             sb.Append("sounds: ").AppendLine(string.Join(", ", sounds));
             return sb.ToString();
         }

@@ -2,6 +2,7 @@
 // Transform): only the members the game's scripts call. The frames that drive them are in Scene.cs.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -61,7 +62,16 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            bool was = activeInHierarchy;
             active = value;
+            if (!was && activeInHierarchy) PlayAutomatically(this);
+        }
+
+        //--- Play Automatically: each animation that comes on with the object plays its default clip.
+        static void PlayAutomatically(GameObject go)
+        {
+            foreach (var animation in go.components.OfType<Animation>()) animation.Play();
+            foreach (var child in go.transform.children.Where(c => c.gameObject.active)) PlayAutomatically(child.gameObject);
         }
 
         public T AddComponent<T>() where T : Component, new()
