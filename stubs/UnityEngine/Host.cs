@@ -40,7 +40,7 @@ namespace UnityHost
 
         public static void Register(string path, GameObject prefab) => Resources.registered[path] = prefab;
 
-        //--- A clip of the given length, which Play() plays.
+        //--- A clip of the given length, the default one: Play() plays it, and so does its object coming on.
         public static void Clip(Animation animation, string name, float length)
         {
             animation[name].length = length;
