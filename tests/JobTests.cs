@@ -365,6 +365,7 @@ public class JobTests
         {
             game.Frames(1);
             Assert.False(game.Playing("S_Menu"));
+            Assert.Equal("sounds: ", game.Sounds);
             game.Tap("SoundButton");
             Assert.True(game.Playing("S_Menu"));
             Assert.Equal("sound_on", game.Sprite("SoundButton"));

@@ -120,7 +120,7 @@ namespace UnityHost
             var sb = new StringBuilder();
             foreach (var root in Scene.objects.Where(o => o.transform.parent == null).ToList()) Print(sb, root, 0);
             var sources = Scene.components.OfType<AudioSource>().ToList();
-            var sounds = sources.Where(a => a.isPlaying || a.started).Select(a => a.name).Distinct().ToList();
+            var sounds = sources.Where(a => a.loop ? a.isPlaying : a.started).Select(a => a.name).Distinct().ToList();
             sources.ForEach(a => a.started = false);
             sb.Append("sounds: ").AppendLine(string.Join(", ", sounds));
             return sb.ToString();
