@@ -219,8 +219,12 @@ public class Lanrefen_BullManager : MonoBehaviour
     //---Улучшение уровня выстрелов в конце уровня, при получении предмета COMPLETE
     public static void UP_Complete()
     {
-        // Setting Current_B_LVL starts the timed boost in Update.
-        Current_B_LVL = Bullet_LVL;
+        // Setting Current_B_LVL starts the timed boost in Update; a boost already running keeps
+        // the level it saved.
+        if (Current_B_LVL == -1)
+        {
+            Current_B_LVL = Bullet_LVL;
+        }
         Bullet_LVL = 8;
         Bullet_Type = -1;
     }
@@ -262,6 +266,11 @@ public class Lanrefen_BullManager : MonoBehaviour
 		Bullet_Type = -1;
 		Bullet_LVL = 0;
 		State_Bull = 1;
+		// A boost still running then restores level 0, not the level it saved.
+		if (Current_B_LVL >= 0)
+		{
+			Current_B_LVL = 0;
+		}
 	}
 	//------------------------------------------------------------
 }

@@ -216,14 +216,13 @@ public class Lanrefen_EnemyProperties : MonoBehaviour
         }else if(Enemy_Type == 4){
             counttime++;
             if(counttime >= Time_FireCode34){
-               // Once the base interval has passed, type 4 fires at frame "time" and again from
-               // "time + 20" on. The second shot resets the cycle, so it fires in pairs 20 frames
-               // apart.
-               if(counttime == time || counttime >= (time + 20)){
+               // Once the base interval has passed, type 4 fires, and again 20 frames later. The
+               // second shot resets the cycle, so it fires in pairs 20 frames apart.
+               if(counttime == Time_FireCode34 || counttime >= (Time_FireCode34 + 20)){
                    TempBull = Instantiate(Fire_Bull, transform.position, Quaternion.identity);
                    TempBull.GetComponent<Lanrefen_EnemyBull>().SetDamage(Bull_Damage);
                    TempBull.name = Enemy_LVL.ToString();
-                   if(counttime >= (time + 20))
+                   if(counttime >= (Time_FireCode34 + 20))
                    {
                        counttime = 0;
                    }

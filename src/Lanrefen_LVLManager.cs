@@ -79,12 +79,12 @@ public class Lanrefen_LVLManager : MonoBehaviour
                     Off_GamePlay();
                     Menu_Manager.Go_NextLVLMenu();
                     Menu_Manager.Text_WaveDEstroy.text = Lanrefen_WaveManager.Num_WaveEnemy.ToString() + "/" + Lanrefen_WaveManager.Count_DestroyEnemy.ToString();
+                    Lanrefen_WaveManager.Count_DestroyEnemy = 0;
                 }
             }else if(F_SetLVL){
                 Instantiate_LVL(Num_LVL);
             }else if(Lanrefen_WaveManager.Num_WaveEnemy <= Lanrefen_WaveManager.Count_DestroyEnemy && F_End_LVL){
                 F_NextLVL = true;
-                Lanrefen_WaveManager.Count_DestroyEnemy = 0;
             }else if(F_Loose){
                 Menu_Manager.Go_PrefContinue();
                 F_Loose = false;

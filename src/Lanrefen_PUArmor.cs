@@ -18,7 +18,7 @@ public class Lanrefen_PUArmor : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(LVL != Lanrefen_PowerUPManager.LVL_PowerUP[5] || (Lanrefen_PowerUPManager.F_ONGamePlay && F_Puse)){
+        if(LVL != Lanrefen_PowerUPManager.LVL_PowerUP[5] || (Lanrefen_PowerUPManager.F_ONGamePlay && Lanrefen_CM.StateGame == 1 && F_Puse)){
             LVL = Lanrefen_PowerUPManager.LVL_PowerUP[5];
             // S_INC_Armor must have an entry for every armor level.
             Lanrefen_Player.S_Armor = Lanrefen_PowerUPManager.S_INC_Armor[LVL];

@@ -35,7 +35,7 @@ public class Lanrefen_PUMissiles : MonoBehaviour {
 
 	void Update () {
 
-		if(LVL != Lanrefen_PowerUPManager.LVL_PowerUP[2] ||(Lanrefen_PowerUPManager.F_ONGamePlay&&F_Puse)){
+		if(LVL != Lanrefen_PowerUPManager.LVL_PowerUP[2] ||(Lanrefen_PowerUPManager.F_ONGamePlay&&Lanrefen_CM.StateGame==1&&F_Puse)){
 			LVL= Lanrefen_PowerUPManager.LVL_PowerUP[2];
 			CancelInvoke("Set_Shoot");
 			InvokeRepeating("Set_Shoot",1,Time_Shoot[LVL]);

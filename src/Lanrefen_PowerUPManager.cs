@@ -212,12 +212,12 @@ public class Lanrefen_PowerUPManager : MonoBehaviour
             }
             else
             {
-                // On a maxed draw, scan for any slot still below 4; if none is left, leave the
-                // offer unfilled and return to play.
+                // On a maxed draw, scan for any slot still below 4 and not yet picked; if none is
+                // left, leave the offer unfilled and return to play.
                 F_Check = false;
                 for (j = 0; j < LVL_PowerUP.Length; j++)
                 {
-                    if (LVL_PowerUP[j] < 4)
+                    if (LVL_PowerUP[j] < 4 && System.Array.IndexOf(PU_Offer, j, 0, i) < 0)
                     {
                         F_Check = true;
                         Debug.Log("2  j: " + j.ToString());

@@ -144,8 +144,9 @@ public class Menu_Manager : MonoBehaviour
 
         if (!Lanrefen_LVLManager.F_Editor)
         {
-            Time_GamePlay = 0;
-            // Counts elapsed gameplay seconds for the lose screen. Not repeated in editor mode.
+            // Counts elapsed gameplay seconds for the lose screen; the start menu sets it to 0, so a
+            // resume goes on counting. Not repeated in editor mode.
+            CancelInvoke("Set_TimeGamePlay");
             InvokeRepeating("Set_TimeGamePlay", 1, 1);
         }
     }
@@ -343,6 +344,7 @@ public class Menu_Manager : MonoBehaviour
                     Menu_Lose.SetActive(false);
                     Menu_NextLVL.SetActive(false);
                     menu_Slider.Set_SliderFirst();
+                    Time_GamePlay = 0;
                     F_menustate = F_MenuState;
                     Debug.Log("JUST Check");
                 }

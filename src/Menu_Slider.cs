@@ -30,8 +30,9 @@ public class Menu_Slider : MonoBehaviour
         // Nothing is checked until Set_FirstPos has run once.
         if (F_INItiate)
         {
-            // Set_FirstPos zeroes Inc_Slider, so a full bar triggers the level-up only once.
-            if (SliderType == 1 && Inc_Slider >= Max_SliderLeng)
+            // A full bar is counted in XP, since the rounded bar length can fall just short.
+            // Set_FirstPos zeroes XP_Counter, so a full bar triggers the level-up only once.
+            if (SliderType == 1 && XP_Counter >= XP_LVLMAx)
             {
                 Lanrefen_XPManager.Set_NextXP();
                 Menu_Manager.Go_PUOffer();
@@ -181,6 +182,7 @@ public class Menu_Slider : MonoBehaviour
             Slider_Loading.localPosition = new Vector3(First_Pos + (First_Scale + Max_SliderLeng) * .09f-.01f, Slider_Loading.localPosition.y, Slider_Loading.localPosition.z);
 
             Slider_End.localPosition = new Vector3(Slider_Loading.localPosition.x + (First_Scale + Max_SliderLeng) * .09f+.02f, Slider_End.localPosition.y, Slider_End.localPosition.z);
+            Text_Slider.text = XP_LVLMAx.ToString() + " / " + XP_Counter.ToString();
             return;
         }
         Slider_Loading.localScale = new Vector3(First_Scale + Inc_Slider, Slider_Loading.localScale.y, Slider_Loading.localScale.z);

@@ -29,6 +29,7 @@ public class SaveLoad : MonoBehaviour
                 if (F_FirstLogin == 1)
                 {
                     MFi.Send_FireBase("Menu_DoneFile");
+                    F_FirstLogin = 0;
                 }
                 
             }
@@ -111,13 +112,6 @@ public class SaveLoad : MonoBehaviour
         
       
 
-        // A version change grants 100 coins and saves at once, storing the current Version so the
-        // bonus is not repeated.
-        if (VersionCode!=save.Version)
-        {
-            EconomyLoop.SetCoin(EconomyLoop.Coin + 100);
-            Save();
-        }
         // A file without power-up data keeps the current counts.
         if (save.Status_PUP != null)
         {
@@ -126,6 +120,14 @@ public class SaveLoad : MonoBehaviour
 
 
         Manager_Sound.F_Sound(save.F_Sounds);
+
+        // A version change grants 100 coins and saves at once, storing the current Version so the
+        // bonus is not repeated.
+        if (VersionCode!=save.Version)
+        {
+            EconomyLoop.SetCoin(EconomyLoop.Coin + 100);
+            Save();
+        }
 
     }
 

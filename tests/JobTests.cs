@@ -95,6 +95,7 @@ public class JobTests
         Assert.True(game.Until(() => game.Text("WaveText") == "2 / 2"));
         Assert.Equal("3/3", game.Text("KillText"));
         Assert.True(game.Until(() => game.Shown("Menu_NextLVL")));
+        Assert.Equal("3/3", Menu_Manager.Text_WaveDEstroy.text);
         Assert.Equal("1", game.Text("WinLevel"));
         Assert.Equal("1000", game.Text("WinCoins"));
         Assert.True(EconomyLoop.Coin > 5000);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using UnityHost;
 using Xunit;
@@ -84,6 +85,12 @@ public class RuleTests
         game.Tap(Lanrefen_PowerUPManager.PU_Offer[0] == 3 ? "Card0" : Lanrefen_PowerUPManager.PU_Offer[1] == 3 ? "Card1" : "Card2");
         Assert.Equal(0, Lanrefen_PowerUPManager.LVL_PowerUP[3]);
         Assert.True(game.Shown("Thunder"));
+        Lanrefen_PowerUPManager.LVL_PowerUP = new[] { 4, 4, 4, 4, 0, 3 };
+        Menu_Manager.Go_PUOffer();
+        var draw = new Thread(() => game.Frames(2)) { IsBackground = true };
+        draw.Start();
+        Assert.True(draw.Join(5000));
+        Assert.Equal(1, Menu_Manager.F_MenuState);
         Lanrefen_PowerUPManager.LVL_PowerUP = new[] { 4, 4, 4, 4, 4, 4 };
         Menu_Manager.Go_PUOffer();
         game.Frames(2);
@@ -108,6 +115,12 @@ public class RuleTests
         Assert.True(game.Until(() => game.Shown("ThunderStrike"), 100));
         Assert.Equal(30, Lanrefen_Player.S_Max_HP);
         Assert.Equal(0.95f, Lanrefen_Player.S_Armor);
+        game.Tap("Pause");
+        game.Frames(10);
+        game.Tap("Resume");
+        game.Frames(2);
+        foreach (string applied in new[] { "PU_MaxHP0", "PU_Armor0", "PU_Missiles0" })
+            Assert.Equal(2, game.Out.ToString().Split('\n').Count(line => line.EndsWith(" " + applied)));
         Menu_Manager.Go_MenuLVL();
         game.Frames(3);
         Assert.All(Lanrefen_PowerUPManager.LVL_PowerUP, l => Assert.Equal(-1, l));
@@ -136,6 +149,14 @@ public class RuleTests
         game.Tap("LoseRetry");
         Assert.Equal(10, Lanrefen_XPManager.XPLVL_Max_amount);
         Assert.Equal("10/0", game.XP);
+        game.Tap("StartPlay");
+        Lanrefen_XPManager.Set_NextXP();
+        Lanrefen_XPManager.Set_NextXP();
+        game.Frames(2);
+        Assert.Equal("30/0", game.XP);
+        game.Find("XPBar").GetComponent<Menu_Slider>().Set_Slider(30);
+        game.Frames(2);
+        Assert.True(game.Shown("Card0"));
     }
 
     [Fact]
@@ -197,6 +218,28 @@ public class RuleTests
         game.Tap("ContinueCoin");
         Assert.True(game.Shown("LoseBalance"));
         Assert.Equal("799", game.Text("LoseBalance"));
+    }
+
+    [Fact]
+    public void TypeFourFiresAPairAfterItsDefaultInterval()
+    {
+        using var game = new Play(editor: true);
+        var slot = new GameObject("Slot");
+        slot.transform.position = new Vector3(-2.5f, 4, 0);
+        GameObject enemy = UnityEngine.Object.Instantiate(Lanrefen_EnemyManager.sOBJEnemy[4]);
+        enemy.transform.parent = slot.transform;
+        enemy.transform.position = slot.transform.position;
+        enemy.GetComponent<Lanrefen_EnemyProperties>().Time_FireCode34 = 20;
+        var seen = Host.Objects().ToHashSet();
+        var shots = new System.Collections.Generic.List<int>();
+        for (int frame = 0; frame < 1000; frame++)
+        {
+            game.Frames(1);
+            foreach (var o in Host.Objects().Where(o => seen.Add(o) && o.GetComponent<Lanrefen_EnemyBull>() && Vector3.Distance(o.transform.position, slot.transform.position) < 0.01f))
+                shots.Add(frame);
+        }
+        Assert.Equal(2, shots.Count);
+        Assert.Equal(20, shots[1] - shots[0]);
     }
 
     [Fact]
