@@ -48,12 +48,12 @@ public class Lanrefen_CreateEnemy: MonoBehaviour
 			
 			//---Для тест-драйва босса инициируем различные оболочки ебнеми
 			if (Enemy_code == 1 & Enemy_SkinCode == 2)
-				MyEnemy = (GameObject)Instantiate (Lanrefen_EnemyManager.Get_Enemy (Enemy_code * 100 + Enemy_SkinCode*10), transform.position, Quaternion.identity);
+				MyEnemy = Instantiate (Lanrefen_EnemyManager.Get_Enemy (Enemy_code * 100 + Enemy_SkinCode*10), transform.position, Quaternion.identity);
 			else
 			if (Enemy_code == 16)
-				MyEnemy = (GameObject)Instantiate (Lanrefen_EnemyManager.Get_Enemy (Enemy_code * 100 + Enemy_SkinCode*10), transform.position, Quaternion.identity);
+				MyEnemy = Instantiate (Lanrefen_EnemyManager.Get_Enemy (Enemy_code * 100 + Enemy_SkinCode*10), transform.position, Quaternion.identity);
 			else
-				MyEnemy = (GameObject)Instantiate (Lanrefen_EnemyManager.Get_Enemy (Enemy_code), transform.position, Quaternion.identity);
+				MyEnemy = Instantiate (Lanrefen_EnemyManager.Get_Enemy (Enemy_code), transform.position, Quaternion.identity);
 			// The enemy is parented to its marker.
 			MyEnemy.transform.parent = transform;
 			ScriptEnemy = MyEnemy.GetComponent<Lanrefen_EnemyProperties> ();

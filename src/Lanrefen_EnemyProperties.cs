@@ -36,7 +36,6 @@ public class Lanrefen_EnemyProperties : MonoBehaviour
     public Lanrefen_EnemyBull Fire;
 
 
-    GameObject Temp;
 
     void Start()
     {
@@ -283,13 +282,13 @@ public class Lanrefen_EnemyProperties : MonoBehaviour
             Set_PowerUP();
             // The XP orb depends on the type tier: 1–2, 3–5 or 6–10. Types above 10 drop no XP.
             if(Enemy_Type <= 2)    
-                TempBull = Instantiate(Lanrefen_XPManager.S_XP_OBJ[0], transform.position, Quaternion.identity);
+                Instantiate(Lanrefen_XPManager.S_XP_OBJ[0], transform.position, Quaternion.identity);
             else if(Enemy_Type <= 5)    
-                TempBull = Instantiate(Lanrefen_XPManager.S_XP_OBJ[1], transform.position, Quaternion.identity);
+                Instantiate(Lanrefen_XPManager.S_XP_OBJ[1], transform.position, Quaternion.identity);
             else if(Enemy_Type <= 10)    
-                TempBull = Instantiate(Lanrefen_XPManager.S_XP_OBJ[2], transform.position, Quaternion.identity);
+                Instantiate(Lanrefen_XPManager.S_XP_OBJ[2], transform.position, Quaternion.identity);
             
-            Temp = Instantiate(Lanrefen_EnemyManager.S_Enemy_Death,transform.position,Quaternion.identity);
+            Instantiate(Lanrefen_EnemyManager.S_Enemy_Death,transform.position,Quaternion.identity);
             // Destroys the parent slot, which takes this enemy with it.
             Destroy(transform.parent.gameObject);
         }
@@ -332,18 +331,18 @@ public class Lanrefen_EnemyProperties : MonoBehaviour
                 if(time < Lanrefen_PowerUPManager.SpercentOFChangBull){
                     time = Random.Range(0,100);
                     if(time < 33)
-                    TempBull = Instantiate(Lanrefen_BullManager.sTypeBull_OBJ[0], transform.position, Quaternion.identity);
+                    Instantiate(Lanrefen_BullManager.sTypeBull_OBJ[0], transform.position, Quaternion.identity);
                     else if(time < 66)
-                    TempBull = Instantiate(Lanrefen_BullManager.sTypeBull_OBJ[1], transform.position, Quaternion.identity);
+                    Instantiate(Lanrefen_BullManager.sTypeBull_OBJ[1], transform.position, Quaternion.identity);
                     else
-                    TempBull = Instantiate(Lanrefen_BullManager.sTypeBull_OBJ[2], transform.position, Quaternion.identity);
+                    Instantiate(Lanrefen_BullManager.sTypeBull_OBJ[2], transform.position, Quaternion.identity);
                 }else if(time <= Lanrefen_PowerUPManager.SPercentOFLVLUPBull){
-                    TempBull = Instantiate(Lanrefen_BullManager.sBullet_LVLUP, transform.position, Quaternion.identity);
+                    Instantiate(Lanrefen_BullManager.sBullet_LVLUP, transform.position, Quaternion.identity);
                     // Picking up a level-up drop clears the plus state if it was active.
                     if(Lanrefen_BullManager.F_PUP_Plus == 1)
                     Lanrefen_BullManager.Set_PUP_Plus(0);
                 }else{
-                TempBull = Instantiate(Lanrefen_PowerUPManager.S_Chest, transform.position, Quaternion.identity);
+                Instantiate(Lanrefen_PowerUPManager.S_Chest, transform.position, Quaternion.identity);
                 }
     
             Lanrefen_WaveManager.Count_LVLUP++;

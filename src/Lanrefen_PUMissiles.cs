@@ -7,7 +7,6 @@ using UnityEngine;
 public class Lanrefen_PUMissiles : MonoBehaviour {
 	public float[] Time_Shoot;
 	public GameObject Missiles;
-	private GameObject bullet;
 	private int LVL;
 
 	public Animation Efect_Bomb;
@@ -103,7 +102,7 @@ public class Lanrefen_PUMissiles : MonoBehaviour {
 		if(Lanrefen_PowerUPManager.F_NeedTargetMissiles<=0){
 			Lanrefen_PowerUPManager.Set_FNeedTagetMissiles(1);
 		}
-		bullet =Instantiate(Missiles,Lanrefen_Player.Player_Pos.position,Lanrefen_Player.Player_Pos.rotation) as GameObject;
+		Instantiate(Missiles,Lanrefen_Player.Player_Pos.position,Lanrefen_Player.Player_Pos.rotation);
 		CountMissiles++;
 	}
 

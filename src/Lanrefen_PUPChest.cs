@@ -10,7 +10,6 @@ public class Lanrefen_PUPChest: MonoBehaviour
 	public int Health = 10;
 	public Collider MY_Colid;
 	public GameObject Chest;
-	private GameObject Temp;
 	private int Percent;
 	void Start ()
 	{
@@ -36,13 +35,13 @@ public class Lanrefen_PUPChest: MonoBehaviour
 			// the bomb value gives a bomb, else coins.
 			Percent=Random.Range(1,100);
 			if(Percent<Lanrefen_PowerUPManager.S_Chest_PercentHealth){
-				Temp=Instantiate(Lanrefen_PowerUPManager.S_Health,transform.position,Quaternion.identity) as GameObject;
+				Instantiate(Lanrefen_PowerUPManager.S_Health,transform.position,Quaternion.identity);
 
 			}else if(Percent<Lanrefen_PowerUPManager.S_Chest_PercentBomb){
-				Temp=Instantiate(Lanrefen_PowerUPManager.S_Bomb,transform.position,Quaternion.identity) as GameObject;
+				Instantiate(Lanrefen_PowerUPManager.S_Bomb,transform.position,Quaternion.identity);
 
 			}else {
-				Temp=Instantiate(Lanrefen_PowerUPManager.S_CionBox,transform.position,Quaternion.identity) as GameObject;
+				Instantiate(Lanrefen_PowerUPManager.S_CionBox,transform.position,Quaternion.identity);
 
 			}
 			Manager_Sound.play_Sound(4);

@@ -21,7 +21,6 @@ public class Lanrefen_Player : MonoBehaviour {
 	/// </summary>
 	public static float S_Armor = 1;
 
-	private GameObject bullet;
 	public GameObject[] prefBullet;
 	public float Time_Shoot = 12;
 	private int Timer_Shoot;
@@ -136,7 +135,7 @@ public class Lanrefen_Player : MonoBehaviour {
 	/// </summary>
 	private void Set_Shoot ()
 	{
-		bullet = Instantiate (Lanrefen_BullManager.Get_Bullet (), Bullet_Pos.position, Quaternion.identity) as GameObject;
+		Instantiate (Lanrefen_BullManager.Get_Bullet (), Bullet_Pos.position, Quaternion.identity);
 	
 		Anim_Shoot.CrossFade ("@Anim_Lanrefen_Shoot");
 		Anim_Player_Shoot.Play ();
