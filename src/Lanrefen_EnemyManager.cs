@@ -172,8 +172,6 @@ public class Lanrefen_EnemyManager : MonoBehaviour
         SIncDamage_Enemy9 = IncDamage_Enemy9;
 
         sOBJEnemy = OBJEnemy;
-
-        sOBJEnemy = OBJEnemy;
         sEffect_Destroy = Effect_Destroy;
     }
     void Update()

@@ -55,8 +55,7 @@ public class Lanrefen_EnemyProperties : MonoBehaviour
         }
         // A random extra of up to 0.05 keeps a group of type 10 enemies from moving in lockstep.
         if(Enemy_Type == 10){
-            float Add = Random.Range(0,0.05f);
-            Speed_Move+=Add;
+            Speed_Move+=Random.Range(0,0.05f);
         }
 
     }
@@ -253,7 +252,6 @@ public class Lanrefen_EnemyProperties : MonoBehaviour
                 TempBull.GetComponent<Lanrefen_EnemyBull>().SetDamage(Bull_Damage);
                 TempBull.name = Enemy_LVL.ToString(); 
                 counttime = 0;  
-                TempBull.name = Enemy_LVL.ToString();
             }
         }else if(Enemy_Type == 16){
             Enemy.Translate(GoldMove * Speed_Move * Time.deltaTime);
@@ -367,9 +365,9 @@ public class Lanrefen_EnemyProperties : MonoBehaviour
             if(MoveType == 1)
             GoldMove = Vector3.down;
             else if(MoveType == 2)
-            GoldMove = new Vector3(0-1, 0-1, 0);
+            GoldMove = new Vector3(-1, -1, 0);
             else if(MoveType == 3)
-            GoldMove = new Vector3(1, 0-1, 0);
+            GoldMove = new Vector3(1, -1, 0);
         }
         
     }

@@ -237,13 +237,13 @@ public class Menu_Manager : MonoBehaviour
                     if (Lanrefen_LVLManager.Num_LVL + 1 == Lanrefen_LVLManager.LastLVL)
                     {
                         EconomyLoop.LVlCoin += 1000;
-                        TextWin_PlusCoin.text = (EconomyLoop.LVlCoin).ToString();
+                        TextWin_PlusCoin.text = EconomyLoop.LVlCoin.ToString();
                         EconomyLoop.SetCoin(EconomyLoop.Coin + 1000);
                     }
                     else
                     {
                         EconomyLoop.LVlCoin += 200;
-                        TextWin_PlusCoin.text = (EconomyLoop.LVlCoin).ToString();
+                        TextWin_PlusCoin.text = EconomyLoop.LVlCoin.ToString();
                         EconomyLoop.SetCoin(EconomyLoop.Coin + 200);
                     }
                     TextWin_Coin.text = EconomyLoop.Coin.ToString();
@@ -379,7 +379,6 @@ public class Menu_Manager : MonoBehaviour
                 //Go Offer PU
                 else if (F_MenuState == 12)
                 {
-                    F_menustate = F_MenuState;
                     Menu_LVL.SetActive(false);
                     Menu_NextLVL.SetActive(false);
                     Menu_Main.SetActive(false);
@@ -418,7 +417,7 @@ public class Menu_Manager : MonoBehaviour
     {
         if (Timer >= 0)
         {
-            Timer_Menu_Preff.text = (Timer).ToString();
+            Timer_Menu_Preff.text = Timer.ToString();
             Timer -= 1;
         }
         else
