@@ -58,7 +58,7 @@ public class Lanrefen_PUThunder : MonoBehaviour {
 		Tunder.SetActive(true);
 	}
 
-	public static void Set_FPlayeEfectBomb(bool F,Vector3 T){
+	public static void Set_FPlayeEfectTunder(bool F,Vector3 T){
 		F_PlayEfectTunder=F;
 		Pos_EfectTunder=T;
 	}

@@ -31,7 +31,7 @@ public class Lanrefen_PUTunder_Bulet : MonoBehaviour {
 				Target_pos.z-=0.5f;
 				Tras_OBJ.position=Target_pos;
 				Target_pos.z+=0.5f;
-				Lanrefen_PUThunder.Set_FPlayeEfectBomb(true,Target_pos);
+				Lanrefen_PUThunder.Set_FPlayeEfectTunder(true,Target_pos);
 			}
 		}
 	}

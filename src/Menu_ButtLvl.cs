@@ -36,17 +36,17 @@ public class Menu_ButtLvl : MonoBehaviour
             // level.
             if (Num_LVL < Lanrefen_LVLManager.LastLVL)
             {
-                Butt_Texture.sprite = Menu_Manager.Set_Texture(2);
+                Butt_Texture.sprite = Menu_Manager.Get_Texture(2);
                 Star.transform.parent.gameObject.SetActive(true);
             }
             else if (Num_LVL == Lanrefen_LVLManager.LastLVL)
             {
-                Butt_Texture.sprite = Menu_Manager.Set_Texture(3);
+                Butt_Texture.sprite = Menu_Manager.Get_Texture(3);
                 Star.transform.parent.gameObject.SetActive(false);
             }
             else if (Num_LVL > Lanrefen_LVLManager.LastLVL)
             {
-                Butt_Texture.sprite = Menu_Manager.Set_Texture(1);
+                Butt_Texture.sprite = Menu_Manager.Get_Texture(1);
                 Star.transform.parent.gameObject.SetActive(false);
             }
         }

@@ -96,7 +96,7 @@ public class Menu_Manager : MonoBehaviour
     public Sprite Butt_Off;
     public Sprite Butt_hint;
     /// <summary>
-    /// Static so the static Set_Texture can return them to level buttons.
+    /// Static so the static Get_Texture can return them to level buttons.
     /// </summary>
     public static Sprite sButt_On;
     public static Sprite sButt_Off;
@@ -518,7 +518,7 @@ public class Menu_Manager : MonoBehaviour
     /// <summary>
     /// Code 1 is locked, 2 is passed, anything else returns the current-level sprite.
     /// </summary>
-    public static Sprite Set_Texture(int code)
+    public static Sprite Get_Texture(int code)
     {
         if (code == 1)
         {
