@@ -62,19 +62,19 @@ public class MTapsell2 : MonoBehaviour
             _responseId = tapsellPlusAdModel.responseId;
             Debug.Log("0003 "); 
 
-            TapsellPlus.ShowRewardedVideoAd(_responseId, (a) =>
+            TapsellPlus.ShowRewardedVideoAd(_responseId, (adModel) =>
                 {
-                    Debug.Log("onOpenAd " + a.zoneId);   
+                    Debug.Log("onOpenAd " + adModel.zoneId);   
                     Debug.Log("0002 "); 
                     MFi.Send_FireBase("adsShow");    
-                }, (b) =>    
+                }, (adModel) =>    
                 {
-                    Debug.Log("onReward " + b.zoneId);
+                    Debug.Log("onReward " + adModel.zoneId);
                     Debug.Log("00022 ");    
                     Complete_Video();    
-                }, (c) =>    
+                }, (adModel) =>    
                 {
-                    Debug.Log("onCloseAd " + c.zoneId);   
+                    Debug.Log("onCloseAd " + adModel.zoneId);   
                     Debug.Log("0002222 "); 
                 }, (error) =>
                 {

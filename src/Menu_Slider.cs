@@ -53,15 +53,15 @@ public class Menu_Slider : MonoBehaviour
         }
     }
     /// <summary>
-    /// a is in XP units and Length_Slider converts it to bar units. The bar grows when F_InC is
-    /// true and shrinks otherwise.
+    /// amount is in XP units and Length_Slider converts it to bar units. The bar grows when F_InC
+    /// is true and shrinks otherwise.
     /// </summary>
-    public void Set_Slider(float a)
+    public void Set_Slider(float amount)
     {
         if (F_InC)
         {
-            XP_Counter += a;
-            Inc_Slider += a * Length_Slider;
+            XP_Counter += amount;
+            Inc_Slider += amount * Length_Slider;
 
             Slider_Loading.localScale = new Vector3(First_Scale + Inc_Slider, Slider_Loading.localScale.y, Slider_Loading.localScale.z);
             // Keeps the left edge fixed as the width changes. The centre sits width*0.09-0.01 from
@@ -75,8 +75,8 @@ public class Menu_Slider : MonoBehaviour
         }
         else
         {
-            XP_Counter -= a;
-            Inc_Slider -= a * Length_Slider;
+            XP_Counter -= amount;
+            Inc_Slider -= amount * Length_Slider;
 
             Slider_Loading.localScale = new Vector3(First_Scale + Inc_Slider, Slider_Loading.localScale.y, Slider_Loading.localScale.z);
             Slider_Loading.localPosition = new Vector3(First_Pos + (First_Scale + Inc_Slider) * .09f-.01f, Slider_Loading.localPosition.y, Slider_Loading.localPosition.z);
@@ -169,10 +169,10 @@ public class Menu_Slider : MonoBehaviour
 
     }
 
-    public void IncSlider_Decreaser(int a)
+    public void IncSlider_Decreaser(int amount)
     {
-        XP_Counter = XP_Counter + a;
-        Inc_Slider = Inc_Slider + (a * Length_Slider);
+        XP_Counter = XP_Counter + amount;
+        Inc_Slider = Inc_Slider + (amount * Length_Slider);
         // Past full, the bar is clamped to exactly Max_SliderLeng and XP_LVLMAx.
         if(Inc_Slider>= Max_SliderLeng)
         {
